@@ -20,9 +20,9 @@ public static class Commands
             {
                 case "load": Host.Load((int)Number(1)); Host.Frame(); break;
                 case "wait": Wait(Number(1)); break;
-                case "tap": Touch(ScreenPoint(Name(0)), 0); break;
-                case "hold": Touch(ScreenPoint(Name(1)), Number(words.Length - 1)); break;
-                case "touch": Touch(new Vector2(Number(1), Number(2)), Number(3)); break;
+                case "tap": Touch(0, ScreenPoint(Name(0))); break;
+                case "hold": Touch(Number(words.Length - 1), ScreenPoint(Name(1))); break;
+                case "touch": Touch(Number(3), new Vector2(Number(1), Number(2))); break;
                 case "click": Host.Frame(click: ScreenPoint(Name(0))); break;
                 case "key": Host.Frame(key: Enum.Parse<KeyCode>(words[1])); break;
                 case "event": Host.Send(Find(Name(1)), words[words.Length - 1]); Host.Frame(); break;
@@ -44,14 +44,14 @@ public static class Commands
     }
 
     // A finger: Began, Stationary for the seconds given, Ended.
-    static void Touch(Vector2 at, float seconds)
+    static void Touch(float seconds, Vector2 at)
     {
         Host.Frame(new[] { new Touch { position = at, phase = TouchPhase.Began } });
         for (int i = 0; i < Frames(seconds); i++) Host.Frame(new[] { new Touch { position = at, phase = TouchPhase.Stationary } });
         Host.Frame(new[] { new Touch { position = at, phase = TouchPhase.Ended } });
     }
 
-    static GameObject Find(string name) => GameObject.Find(name) ?? throw new ArgumentException("no object named " + name);
+    static GameObject Find(string name) => GameObject.Find(name) ?? throw new ArgumentException("no object named '" + name + "'");
 
     static Vector2 ScreenPoint(string name) => Camera.main.WorldToScreenPoint(Find(name).transform.position);
 

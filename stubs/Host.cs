@@ -46,6 +46,7 @@ namespace UnityEngine
 
         public static void Load(int level)
         {
+            var build = levels[level];
             pendingLevel = null;
             foreach (var go in scene) go.destroyed = true;
             scene.Clear();
@@ -54,7 +55,7 @@ namespace UnityEngine
             contacts.Clear();
             levelStart = now;
             building = true;
-            levels[level]();
+            build();
             building = false;
             foreach (var c in scene.SelectMany(g => g.components).ToList()) Call(c, "Awake");
         }

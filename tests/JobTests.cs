@@ -98,6 +98,8 @@ public class JobTests
         Assert.NotEqual(0f, player.transform.rotation.z);
         Play.Run("wait 0.1");
         Assert.Equal(0.05f, player.GetComponent<Rigidbody2D>().gravityScale);
+        // Away from Manager, which clears its own children when the player goes.
+        Play.Find("TouchMove").transform.parent = null;
         Object.Destroy(player);
         Play.Run("wait 0.1");
         Assert.False(Play.Find("TouchMove"));

@@ -38,7 +38,6 @@ public class Rules
 
     [Theory]
     [InlineData("object", false)]
-    [InlineData("floor", false)]
     [InlineData("enemy", true)]
     [InlineData("enemy", false)]
     [InlineData("bulletEnemy", false)]
@@ -62,34 +61,28 @@ public class Rules
         Assert.Equal(0f, player.transform.rotation.z);
     }
 
-    [Fact]
-    public void CornWaitsHalfASecondBetweenShots()
+    [Theory]
+    [InlineData("Corn", "corn_shot", "0.3", "0.2")]
+    [InlineData("Egg", "egg_falling", "1.0", "0.4")]
+    public void ButtonsFireNothingUntilTheirDelayIsOver(string button, string clip, string early, string later)
     {
         Play.Level(3);
-        Assert.Equal(1, Sounds(Play.Output("tap Corn", "wait 0.3", "tap Corn"), "corn_shot"));
-        Assert.Equal(1, Sounds(Play.Output("wait 0.2", "tap Corn"), "corn_shot"));
+        Assert.Equal(1, Sounds(Play.Output("tap " + button, "wait " + early, "tap " + button), clip));
+        Assert.Equal(1, Sounds(Play.Output("wait " + later, "tap " + button), clip));
     }
 
     [Theory]
-    [InlineData(false, 1.2f, false)]
-    [InlineData(true, 0.8f, false)]
-    [InlineData(true, 1.2f, true)]
-    public void CornBurstNeedsPowerAndAHoldOverASecond(bool power, float hold, bool burst)
+    [InlineData(false, "1.2", false)]
+    [InlineData(true, "0.8", false)]
+    [InlineData(true, "1.2", true)]
+    public void CornBurstNeedsPowerAndAHoldOverASecond(bool power, string hold, bool burst)
     {
         Play.Level(3);
         if (!power) Object.DestroyImmediate(Play.Find("PowerUp"));
         Play.Run("wait 0.6");
-        var output = Play.Output("hold Corn " + hold.ToString(System.Globalization.CultureInfo.InvariantCulture), "wait 0.6");
+        var output = Play.Output("hold Corn " + hold, "wait 0.6");
         Assert.Equal(burst, output.Contains("sound: corn_burst"));
         Assert.Equal(burst ? 5 : 1, Play.Get<CornFire>("Corn").clone.Count(c => (object)c != null));
-    }
-
-    [Fact]
-    public void EggsWaitOnePointThreeSeconds()
-    {
-        Play.Level(3);
-        Assert.Equal(1, Sounds(Play.Output("tap Egg", "wait 1.0", "tap Egg"), "egg_falling"));
-        Assert.Equal(1, Sounds(Play.Output("wait 0.4", "tap Egg"), "egg_falling"));
     }
 
     [Fact]

@@ -76,7 +76,7 @@ namespace UnityEngine
             Physics();
             if (click is Vector2 point && Physics2D.OverlapPoint(Camera.main.ScreenToWorldPoint(point)) is Collider2D hit)
                 Send(hit.gameObject, "OnMouseDown");
-            foreach (var c in Behaviours()) if (c.started) Call(c, "Update");
+            Each("Update");
             foreach (var t in timers.ToList())
             {
                 if (t.owner && t.at > now + 1e-6) continue;
@@ -85,7 +85,7 @@ namespace UnityEngine
                 if (t.method != null) Call(t.owner, t.method);
                 else Step(t);
             }
-            foreach (var c in Behaviours()) Call(c, "LateUpdate");
+            Each("LateUpdate");
             foreach (var d in doomed.ToList())
                 if (d.at <= now + 1e-6)
                 {
@@ -103,6 +103,12 @@ namespace UnityEngine
 
         static List<MonoBehaviour> Behaviours() =>
             scene.Where(g => g.active).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
+
+        // A per-frame message, to the scripts that have started.
+        static void Each(string message)
+        {
+            foreach (var c in Behaviours()) if (c.started) Call(c, message);
+        }
 
         internal static void Call(Component c, string name, params object[] args)
         {

@@ -102,7 +102,7 @@ namespace UnityEngine
         }
 
         static List<MonoBehaviour> Behaviours() =>
-            scene.Where(g => g.active).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
+            Objects.SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
 
         // A per-frame message, to the scripts that have started.
         static void Each(string message)
@@ -166,7 +166,7 @@ namespace UnityEngine
         // Bodies fall and move; boxes that start to overlap send their messages once.
         static void Physics()
         {
-            var live = scene.Where(g => g.active).ToList();
+            var live = Objects;
             foreach (var body in live.Select(g => g.GetComponent<Rigidbody2D>()).Where(b => b != null))
             {
                 body.velocity.y -= 9.81f * body.gravityScale * Time.deltaTime;

@@ -57,7 +57,7 @@ namespace UnityEngine
         public static void LoadLevel(int index) => Host.pendingLevel = index;
         public static AsyncOperation LoadLevelAsync(int index)
         {
-            LoadLevel(index);
+            Host.streamingLevel = index;
             return new AsyncOperation();
         }
         public static bool CanStreamedLevelBeLoaded(int index) => Host.HasLevel(index);

@@ -26,7 +26,7 @@ namespace UnityEngine
         static HashSet<(ColliderBox, ColliderBox)> contacts = new HashSet<(ColliderBox, ColliderBox)>();
         internal static double now, levelStart;
         internal static bool building;
-        internal static int? pendingLevel;
+        internal static int? pendingLevel, streamingLevel;
 
         /// <summary>Set by Application.Quit; the host reads it.</summary>
         public static bool QuitCalled;
@@ -63,6 +63,9 @@ namespace UnityEngine
         /// <summary>Runs one frame with that frame's touches, key and mouse click (a screen point).</summary>
         public static void Frame(Touch[] touches = null, KeyCode? key = null, Vector2? click = null)
         {
+            // A level that LoadLevelAsync began in an earlier frame is ready at the end of this one.
+            var streamed = streamingLevel;
+            streamingLevel = null;
             Input.touches = touches ?? new Touch[0];
             Input.key = key;
             Time.deltaTime = Time.timeScale / 60f;
@@ -92,7 +95,7 @@ namespace UnityEngine
                     doomed.Remove(d);
                     DestroyNow(d.obj);
                 }
-            if (pendingLevel is int level) Load(level);
+            if ((pendingLevel ?? streamed) is int level) Load(level);
         }
 
         /// <summary>Sends a message, such as an animation event, to every script on the object.</summary>

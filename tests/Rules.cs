@@ -27,12 +27,12 @@ public class Rules
     }
 
     [Fact]
-    public void LoadingScreenIgnoresATouchInItsFirstSecond()
+    public void LoadingScreenIgnoresATouchInItsFirstSecondThenLoadsOnce()
     {
         Play.Level(2);
         Play.Run("wait 0.8", "tap Loading");
         Assert.True(Play.Find("Loading"));
-        Play.Run("wait 0.2", "tap Loading");
+        Assert.Single(Regex.Matches(Play.Output("wait 0.2", "tap Loading", "wait 0.1"), "level 3"));
         Assert.True(Play.Find("Player"));
     }
 

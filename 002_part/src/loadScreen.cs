@@ -42,13 +42,9 @@ public class loadScreen : MonoBehaviour
 	
 	public virtual AsyncOperation LoadALevel (int levelName)
 	{
-		if (Application.GetStreamProgressForLevel(3) == 3)
+		if (Application.GetStreamProgressForLevel(3) == 1)
 		{
 			guiText.text = "Level carregado!";
-		}
-		if (Application.CanStreamedLevelBeLoaded(3))
-		{
-			Application.LoadLevel(3);
 		}
 		async = Application.LoadLevelAsync(levelName);
 		return async;
@@ -66,9 +62,10 @@ public class loadScreen : MonoBehaviour
 		{
 			StartChickenFly();
 		}
-		// Fires again on every frame a finger is down, not only when a touch begins.
+		// A touch starts the load once; later frames with the finger down start no other.
 		if (Input.touchCount > 0 && canSkip)
 		{
+			canSkip = false;
 			LoadALevel(3);
 		}
 	}

@@ -46,9 +46,7 @@ public class CornFire : MonoBehaviour
                 {
                     if (Input.GetTouch(fingerCount).phase == TouchPhase.Began)
                     {
-                        Player.GetComponent<SpriteRenderer>().sprite = onBullet;
                         StartCoroutine(FireOneShot());
-                        Player.GetComponent<SpriteRenderer>().sprite = offBullet;
                         // Press time recorded here lets a stationary hold of over one second start
                         // the burst.
                         touchTime=Time.time;
@@ -79,11 +77,13 @@ public class CornFire : MonoBehaviour
             yield break ;
         if (!cornStart)
             yield break ;
+        Player.GetComponent<SpriteRenderer>().sprite = onBullet;
         GetComponent<AudioSource>().PlayOneShot(soundOneShot, 1f);
         // Single shots write only clone[0], so clone needs at least one element.
         clone[0] = (GameObject)Instantiate(cornPrefab, cornStart.transform.position, cornStart.transform.rotation);
         canFire = false;
         yield return new WaitForSeconds(fireDelay);
+        Player.GetComponent<SpriteRenderer>().sprite = offBullet;
         canFire = true;
     }
     

@@ -12,6 +12,7 @@ public class PlayerController : MonoBehaviour
 	public static bool TimeBullet;
 	public AudioClip audioPowerUp, audioSpeedUp;
 	public static float velocity;
+	int milhoPickups, fuelPickups;
 	
 	public virtual void Start ()
 	{
@@ -80,11 +81,14 @@ public class PlayerController : MonoBehaviour
 			var aux = true;
 			
 			milhoPower = aux;
+			milhoPickups++;
 			col.gameObject.tag = null;
 			audio.PlayOneShot(audioPowerUp, 1f);
 			Destroy(col.gameObject);
-			// Milho power lasts 15 seconds unless the player dies first.
+			// Milho power lasts 15 seconds from the last pickup unless the player dies first.
 			yield return new WaitForSeconds(15);
+			if (--milhoPickups > 0)
+				yield break;
 			milhoPower = false;
 		}
 		
@@ -94,6 +98,7 @@ public class PlayerController : MonoBehaviour
 			var aux = true;
 			
 			fuelPower = aux;
+			fuelPickups++;
 			col.gameObject.tag = null;
 			transform.FindChild("trail").particleSystem.startSize = 1;
 			transform.FindChild("trail").particleSystem.emissionRate = 15;
@@ -102,8 +107,11 @@ public class PlayerController : MonoBehaviour
 			
 			Destroy(col.gameObject);
 			
-			// The speed boost lasts 10 seconds, after which the trail and speed return to normal.
+			// The speed boost lasts 10 seconds from the last pickup, after which the trail and speed
+			// return to normal.
 			yield return new WaitForSeconds(10);
+			if (--fuelPickups > 0)
+				yield break;
 			
 			fuelPower = false;
 			transform.FindChild("trail").particleSystem.startSize = 1;

@@ -145,7 +145,7 @@ public class boss : MonoBehaviour
             Instantiate(destroco, transform.position, Quaternion.identity);
         }
 
-        if (life <= 0)
+        if (life == 0)
         {
             // This needs an object named "Manager" with a Manager component.
             var objmanager = (Manager)GameObject

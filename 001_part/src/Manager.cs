@@ -162,8 +162,6 @@ public class Manager : MonoBehaviour
 	
 	public virtual IEnumerator ShowScore()
 	{
-		var aux = true;
-		
 		if(!showScore) yield break;
 		
 		canShow = false;
@@ -183,7 +181,7 @@ public class Manager : MonoBehaviour
 			PlayerPrefs.SetInt("High Distance", (int)distancia);
 		
 		// firstTime lets a tie with the loaded record write once.
-		if(currentScore >= highscore && firstTime == aux)
+		if(currentScore >= highscore && firstTime)
 		{
 			PlayerPrefs.SetInt("High Score", (int)currentScore);
 			firstTime = false;

@@ -26,10 +26,8 @@ public class PlayerController : MonoBehaviour
 	
 	public virtual void Update ()
 	{
-		var aux = true;
-		
 		// The fuel boost doubles forward speed from 2 to 4 units per second.
-		if(fuelPower == aux)
+		if(fuelPower)
 			speed = 4;
 		else
 			speed = 2;
@@ -78,9 +76,7 @@ public class PlayerController : MonoBehaviour
 	//PODER DA MILHO
 		if(col.gameObject.tag == "powerUp")
 		{
-			var aux = true;
-			
-			milhoPower = aux;
+			milhoPower = true;
 			milhoPickups++;
 			col.gameObject.tag = null;
 			audio.PlayOneShot(audioPowerUp, 1f);
@@ -95,9 +91,7 @@ public class PlayerController : MonoBehaviour
 	//PODER DO COMBUSTIVEL
 		if(col.gameObject.tag == "speedUp")
 		{
-			var aux = true;
-			
-			fuelPower = aux;
+			fuelPower = true;
 			fuelPickups++;
 			col.gameObject.tag = null;
 			transform.FindChild("trail").particleSystem.startSize = 1;

@@ -69,7 +69,7 @@ public class eggFire : MonoBehaviour {
 			yield break;			//para não realizar as commandos a baixo
 		if (!eggStartDown)
 			yield break;
-		GameObject egg = (GameObject)Instantiate (eggPrefab, eggStartDown.transform.position, Quaternion.identity);
+		Instantiate (eggPrefab, eggStartDown.transform.position, Quaternion.identity);
 		// Blocks shots for 0.8 s plus fireDelay; with the default 0.5 that is 1.3 s.
 		canFire = false;
 		yield return new WaitForSeconds(0.8f);

@@ -57,8 +57,7 @@ public class boss : MonoBehaviour
     /// </summary>
     public virtual void Atack()
     {
-        bool flag1 = true;
-        if (canAtack == flag1)
+        if (canAtack)
         {
             // Shots alternate between StartAtk and StartAtk2. Once life drops below 5, localAtk
             // stays 0 and only StartAtk fires.

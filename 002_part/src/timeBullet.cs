@@ -27,7 +27,6 @@ public class timeBullet : MonoBehaviour
 	
 	public virtual void Update ()
 	{
-		 bool  ready = true;
 		// Time is reset to full speed every frame while the button is not enabled, unless the game
 		// is paused.
 		if (!anim.GetBool("isEnable") && !Pause.isPaused)
@@ -39,7 +38,7 @@ public class timeBullet : MonoBehaviour
 			anim.SetBool("isEnable", false);
 			Time.timeScale = (float)1;
 		}
-		if (PlayerController.TimeBullet == ready)
+		if (PlayerController.TimeBullet)
 		{
 			print("CHANGE");
 			anim.SetBool("isEnable", true);
@@ -56,7 +55,7 @@ public class timeBullet : MonoBehaviour
 					// pressing the button.
 					if (collider2D == Physics2D.OverlapPoint(vector2))
 					{
-						if (Input.GetTouch(i).phase == TouchPhase.Began && PlayerController.TimeBullet == ready)
+						if (Input.GetTouch(i).phase == TouchPhase.Began && PlayerController.TimeBullet)
 						{
 							// Clearing the shared flag first means one charge starts slow motion
 							// only once.

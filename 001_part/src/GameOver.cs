@@ -38,7 +38,7 @@ public class GameOver : MonoBehaviour
         var j = 0;
         while (j < spawners.Length)
         {
-            Destroy(((GameObject)spawners[j]).gameObject);
+            Destroy(spawners[j]);
             j++;
         }
     }

@@ -239,7 +239,7 @@ public class Manager : MonoBehaviour
 		{
 			var go = (GameObject)Instantiate(incrementScore, new Vector3(localScore.transform.position.x + 2, localScore.transform.position.y + .3f, 
 			localScore.transform.position.z - 1), Quaternion.identity);
-			var e = (Transform)go.transform.FindChild("EfIncrement");
+			var e = go.transform.FindChild("EfIncrement");
 			var txt = (TextMesh) e.GetComponent(typeof(TextMesh));
 			
 			txt.text = "+"+points.ToString();
@@ -252,7 +252,7 @@ public class Manager : MonoBehaviour
 		{
 			var go = (GameObject)Instantiate(decrementScore, new Vector3(localScore.transform.position.x + 1, localScore.transform.position.y + .4f, 
 			localScore.transform.position.z - 1), Quaternion.identity);
-			var e = (Transform)go.transform.FindChild("EfDecrement");
+			var e = go.transform.FindChild("EfDecrement");
 			var txt = (TextMesh) e.GetComponent(typeof(TextMesh));
 			
 			// Negating drops the sign before it is added back, so -5 shows as "-5".

@@ -42,13 +42,13 @@ public class boss : MonoBehaviour
         ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).sprite = images[0];
         StartAtk = gameObject.transform.FindChild("StartAtk");
         StartAtk2 = gameObject.transform.FindChild("StartAtk2");
-        yield return new WaitForSeconds((float)4);
+        yield return new WaitForSeconds(4);
         Atack();
     }
 
     public virtual void Update()
     {
-        transform.Translate(Time.deltaTime * speed, (float)0, (float)0);
+        transform.Translate(Time.deltaTime * speed, 0, 0);
     }
 
     /// <summary>
@@ -74,7 +74,7 @@ public class boss : MonoBehaviour
             else
             {
                 Instantiate(laser, StartAtk2.transform.position,
-                    Quaternion.Euler((float)0, (float)0, (float)30));
+                    Quaternion.Euler(0, 0, 30));
 
                 localAtk = 0;
             }

@@ -35,7 +35,7 @@ public class loadScreen : MonoBehaviour
 		}
 		// Runs alongside the eight-second wait, so touch skipping opens after one second.
 		StartCoroutine(checkTouch());
-		yield return new WaitForSeconds((float)(8));
+		yield return new WaitForSeconds(8);
 		LoadALevel(3);
 		Debug.Log("Loading complete");
 	}
@@ -72,7 +72,7 @@ public class loadScreen : MonoBehaviour
 
 	public virtual IEnumerator checkTouch ()
 	{
-		yield return new WaitForSeconds((float)(1));
+		yield return new WaitForSeconds(1);
 		canSkip = true;
 	}
 	

@@ -31,19 +31,19 @@ public class timeBullet : MonoBehaviour
 		// is paused.
 		if (!anim.GetBool("isEnable") && !Pause.isPaused)
 		{
-			Time.timeScale = (float)1;
+			Time.timeScale = 1;
 		}
 		if (!Player && !Pause.isPaused)
 		{
 			anim.SetBool("isEnable", false);
-			Time.timeScale = (float)1;
+			Time.timeScale = 1;
 		}
 		if (PlayerController.TimeBullet)
 		{
 			print("CHANGE");
 			anim.SetBool("isEnable", true);
 		}
-		if (((System.Array)Input.touches).Length > 0)
+		if (Input.touches.Length > 0)
 		{
 			{
 				 int i = 0;
@@ -72,9 +72,9 @@ public class timeBullet : MonoBehaviour
 	{
 		anim.SetBool("Active", true);
 		Debug.Log("slooooow mooooo!");
-		cam.audio.pitch = (float)0.6f;
+		cam.audio.pitch = 0.6f;
 		// Game time runs at 0.3 and the camera audio pitch drops to 0.6 together.
-		Time.timeScale = (float)0.3f;
+		Time.timeScale = 0.3f;
 	}
 	
 	public virtual void desativeSlow ()
@@ -82,8 +82,8 @@ public class timeBullet : MonoBehaviour
 		anim.SetBool("isEnable", false);
 		anim.SetBool("Active", false);
 		Debug.Log("Cannot enter slow mo yet!");
-		cam.audio.pitch = (float)1;
-		Time.timeScale = (float)1;
+		cam.audio.pitch = 1;
+		Time.timeScale = 1;
 	}
 	
 	public virtual void Main ()

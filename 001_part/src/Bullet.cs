@@ -15,7 +15,7 @@ public class Bullet : MonoBehaviour
     public virtual void Update()
     {
         // Moves along local negative x at twice speed units per second.
-        transform.Translate((-1 * Time.deltaTime) * 2 * speed, 0, 0, Space.Self);
+        transform.Translate(-Time.deltaTime * 2 * speed, 0, 0, Space.Self);
     }
     
     public virtual void Main()

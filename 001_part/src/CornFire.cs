@@ -24,7 +24,7 @@ public class CornFire : MonoBehaviour
     public virtual void Start()
     {
         // An object tagged Player must exist at start, or .transform on the null result throws.
-        Player = GameObject.FindGameObjectWithTag("Player").transform; ;
+        Player = GameObject.FindGameObjectWithTag("Player").transform;
         fireSpecial=0;       
     }
     

@@ -17,7 +17,7 @@ public class FollowPlayer : MonoBehaviour
         // Sound is applied once, when the scene starts. Test scenes skip this and leave the
         // listener as it is.
         if (!isTest)
-            if ((!Configuration.isAudio))
+            if (!Configuration.isAudio)
                 AudioListener.pause = true;
             else
                 AudioListener.pause = false;

@@ -9,7 +9,7 @@ public class SmoothLookAt : MonoBehaviour
     public bool smooth = true;
     public virtual void LateUpdate()
     {
-        if (!(!target))
+        if (target)
         {
             // Look at and dampen the rotation
             
@@ -26,7 +26,7 @@ public class SmoothLookAt : MonoBehaviour
     public virtual void Start()
     {
         // Stops physics from rotating the body, so only this script turns it.
-        if (!(!rigidbody))
+        if (rigidbody)
             rigidbody.freezeRotation = true;
     }
     

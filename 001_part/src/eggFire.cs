@@ -42,7 +42,7 @@ public class eggFire : MonoBehaviour {
 					if(Input.GetTouch(i).phase == TouchPhase.Stationary){
 						// A press held still for more than 1 second after it began counts as a
 						// long press.
-						if(!(Time.time - touchTime <= 1)){
+						if(Time.time - touchTime > 1){
 							// fireSpecial stops the burst from being started again on every frame
 							// while the press is held.
 							if(canFire == true && PlayerController.milhoPower == true &&  fireSpecial < 1){

@@ -8,10 +8,6 @@ public class timeBullet : MonoBehaviour
 	 public  GameObject  Player ;
 	 public  GameObject  cam ;
 	
-	public timeBullet ()
-	{
-	}
-
 	/// <summary>
 	/// Both animator flags start false, so the button is idle until the player's TimeBullet flag is
 	/// raised.
@@ -45,23 +41,20 @@ public class timeBullet : MonoBehaviour
 		}
 		if (Input.touches.Length > 0)
 		{
+			for (int i = 0; i < Input.touchCount; i++)
 			{
-				 int i = 0;
-				for (; i < Input.touchCount; i++)
+				 Vector3 vector3 = Camera.main.ScreenToWorldPoint(Input.GetTouch(i).position);
+				 Vector2 vector2 = new Vector2(vector3.x, vector3.y);
+				// Only touches whose world point hits this object's own 2D collider count as
+				// pressing the button.
+				if (collider2D == Physics2D.OverlapPoint(vector2))
 				{
-					 Vector3 vector3 = Camera.main.ScreenToWorldPoint(Input.GetTouch(i).position);
-					 Vector2 vector2 = new Vector2(vector3.x, vector3.y);
-					// Only touches whose world point hits this object's own 2D collider count as
-					// pressing the button.
-					if (collider2D == Physics2D.OverlapPoint(vector2))
+					if (Input.GetTouch(i).phase == TouchPhase.Began && PlayerController.TimeBullet)
 					{
-						if (Input.GetTouch(i).phase == TouchPhase.Began && PlayerController.TimeBullet)
-						{
-							// Clearing the shared flag first means one charge starts slow motion
-							// only once.
-							PlayerController.TimeBullet = false;
-							activeSlow();
-						}
+						// Clearing the shared flag first means one charge starts slow motion
+						// only once.
+						PlayerController.TimeBullet = false;
+						activeSlow();
 					}
 				}
 			}

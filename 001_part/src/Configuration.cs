@@ -22,14 +22,14 @@ public class Configuration : MonoBehaviour
     {
         if (Input.GetKeyDown(KeyCode.Escape))
             Application.Quit();
-        for (int fingerCount = 0; fingerCount < Input.touchCount; fingerCount++) 
+        for (int i = 0; i < Input.touchCount; i++) 
         {
-            var co = Camera.main.ScreenToWorldPoint(Input.GetTouch(fingerCount).position);
-            var ray2d = new Vector2(co.x, co.y);
+            var touchPoint = Camera.main.ScreenToWorldPoint(Input.GetTouch(i).position);
+            var touchPos = new Vector2(touchPoint.x, touchPoint.y);
             // Only touches on this object's own collider count. Only the Began phase toggles, so a
             // held finger toggles once.
-            if (GetComponent<Collider2D>() == Physics2D.OverlapPoint(ray2d))
-                if (Input.GetTouch(fingerCount).phase == TouchPhase.Began)
+            if (GetComponent<Collider2D>() == Physics2D.OverlapPoint(touchPos))
+                if (Input.GetTouch(i).phase == TouchPhase.Began)
                     if (!isAudio) 
                     {
                         isAudio = true ;

@@ -37,21 +37,21 @@ public class CornFire : MonoBehaviour
             gameObject.GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, 1.0f);
         if (Input.touches.Length > 0)
         {
-            for (int fingerCount = 0; fingerCount < Input.touchCount; fingerCount++) 
+            for (int i = 0; i < Input.touchCount; i++) 
             {
-                var co = Camera.main.ScreenToWorldPoint(Input.GetTouch(fingerCount).position);
-                var ray2d = new Vector2(co.x, co.y);
+                var touchPoint = Camera.main.ScreenToWorldPoint(Input.GetTouch(i).position);
+                var touchPos = new Vector2(touchPoint.x, touchPoint.y);
                 
-                if (GetComponent<Collider2D>() == Physics2D.OverlapPoint(ray2d))
+                if (GetComponent<Collider2D>() == Physics2D.OverlapPoint(touchPos))
                 {
-                    if (Input.GetTouch(fingerCount).phase == TouchPhase.Began)
+                    if (Input.GetTouch(i).phase == TouchPhase.Began)
                     {
                         StartCoroutine(FireOneShot());
                         // Press time recorded here lets a stationary hold of over one second start
                         // the burst.
                         touchTime=Time.time;
                     }
-                    if (Input.GetTouch(fingerCount).phase == TouchPhase.Stationary)
+                    if (Input.GetTouch(i).phase == TouchPhase.Stationary)
                         if (Time.time - touchTime > 1)
                             if(canFire==true && PlayerController.milhoPower == true)
                                 if(fireSpecial<1){
@@ -61,7 +61,7 @@ public class CornFire : MonoBehaviour
                                 StartCoroutine(FireSpecialShot());
                             }
 
-                    if (Input.GetTouch(fingerCount).phase == TouchPhase.Ended)      
+                    if (Input.GetTouch(i).phase == TouchPhase.Ended)      
                     {
 
                     }  

@@ -40,13 +40,13 @@ public class loadScreen : MonoBehaviour
 		Debug.Log("Loading complete");
 	}
 	
-	public virtual AsyncOperation LoadALevel (int levelName)
+	public virtual AsyncOperation LoadALevel (int levelIndex)
 	{
 		if (Application.GetStreamProgressForLevel(3) == 1)
 		{
 			guiText.text = "Level carregado!";
 		}
-		async = Application.LoadLevelAsync(levelName);
+		async = Application.LoadLevelAsync(levelIndex);
 		return async;
 	}
 	

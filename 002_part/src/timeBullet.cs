@@ -43,11 +43,11 @@ public class timeBullet : MonoBehaviour
 		{
 			for (int i = 0; i < Input.touchCount; i++)
 			{
-				 Vector3 vector3 = Camera.main.ScreenToWorldPoint(Input.GetTouch(i).position);
-				 Vector2 vector2 = new Vector2(vector3.x, vector3.y);
+				Vector3 touchPoint = Camera.main.ScreenToWorldPoint(Input.GetTouch(i).position);
+				Vector2 touchPos = new Vector2(touchPoint.x, touchPoint.y);
 				// Only touches whose world point hits this object's own 2D collider count as
 				// pressing the button.
-				if (collider2D == Physics2D.OverlapPoint(vector2))
+				if (collider2D == Physics2D.OverlapPoint(touchPos))
 				{
 					if (Input.GetTouch(i).phase == TouchPhase.Began && PlayerController.TimeBullet)
 					{

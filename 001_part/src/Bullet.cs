@@ -17,8 +17,4 @@ public class Bullet : MonoBehaviour
         // Moves along local negative x at twice speed units per second.
         transform.Translate(-Time.deltaTime * 2 * speed, 0, 0, Space.Self);
     }
-    
-    public virtual void Main()
-    {
-    }
 }

@@ -42,8 +42,4 @@ public class Configuration : MonoBehaviour
                     }
         }
     }
-    
-    public virtual void Main()
-    {
-    }
 }

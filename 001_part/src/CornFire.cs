@@ -111,8 +111,4 @@ public class CornFire : MonoBehaviour
         fireSpecial=0;
         canFire=true;
     }
-    
-    public virtual void Main()
-    {
-    }
 }

@@ -22,8 +22,4 @@ public class DestroyObject : MonoBehaviour
     {
         Destroy(gameObject);
     }
-    
-    public virtual void Main()
-    {
-    }
 }

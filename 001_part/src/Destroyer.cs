@@ -28,8 +28,4 @@ public class Destroyer : MonoBehaviour
         else
             Destroy(other.gameObject);
     }
-    
-    public virtual void Main()
-    {
-    }
 }

@@ -39,8 +39,4 @@ public class FollowPlayer : MonoBehaviour
             transform.position = newPosition;
         }
     }
-    
-    public virtual void Main()
-    {
-    }
 }

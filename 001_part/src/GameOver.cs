@@ -42,8 +42,4 @@ public class GameOver : MonoBehaviour
             j++;
         }
     }
-    
-    public virtual void Main()
-    {
-    }
 }

@@ -37,8 +37,4 @@ public class InputConfig : MonoBehaviour
 			Debug.Log(PlayerPrefs.GetString("input"));
 		}
 	}
-	
-	public virtual void Main ()
-	{
-	}
 }

@@ -265,8 +265,4 @@ public class Manager : MonoBehaviour
 		currentScore += points;
 		maxScore = currentScore;
 	}
-	
-	public virtual void Main ()
-	{
-	}
 }

@@ -129,8 +129,4 @@ public class PlayerController : MonoBehaviour
 		Instantiate(chickenExplosion, transform.position, Quaternion.identity);
 		Destroy(this.gameObject);
 	}
-	
-	public virtual void Main ()
-	{
-	}
 }

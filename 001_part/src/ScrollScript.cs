@@ -14,8 +14,4 @@ public class ScrollScript : MonoBehaviour
 		// % 1 keeps the offset below 1. For example, 12.5 s at speed 0.1 gives 0.25.
 		renderer.material.mainTextureOffset = new Vector2(Time.time * speed % 1, 0);
 	}
-	
-	public virtual void Main ()
-	{
-	}
 }

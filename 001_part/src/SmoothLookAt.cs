@@ -29,8 +29,4 @@ public class SmoothLookAt : MonoBehaviour
         if (rigidbody)
             rigidbody.freezeRotation = true;
     }
-    
-    public virtual void Main()
-    {
-    }
 }

@@ -20,8 +20,4 @@ public class TimedObjectDestructor : MonoBehaviour
         // With detachChildren set, the children are unparented first and survive this destroy.
         DestroyObject(gameObject);
     }
-    
-    public virtual void Main()
-    {
-    }
 }

@@ -180,7 +180,4 @@ public class boss : MonoBehaviour
             Destroy(gameObject);
         }
     }
-    public virtual void Main()
-    {
-    }
 }

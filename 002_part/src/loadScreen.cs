@@ -89,8 +89,4 @@ public class loadScreen : MonoBehaviour
 		Instantiate(ufo, new Vector2(localChickenStartFly.position.x + 8, localChickenStartFly.position.y + 2), Quaternion.identity);
 		Instantiate(ufo, new Vector2(localChickenStartFly.position.x + 4, localChickenStartFly.position.y + 1), Quaternion.identity);
 	}
-	
-	public virtual void Main ()
-	{
-	}
 }

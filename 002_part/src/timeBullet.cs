@@ -78,8 +78,4 @@ public class timeBullet : MonoBehaviour
 		cam.audio.pitch = 1;
 		Time.timeScale = 1;
 	}
-	
-	public virtual void Main ()
-	{
-	}
 }
